@@ -1,0 +1,9 @@
+namespace ASP
+{
+    /// <summary>
+    /// The site's application class, as the pages' ApplicationInstance names it
+    /// </summary>
+    public class global_asax : System.Web.HttpApplication
+    {
+    }
+}
