@@ -29,7 +29,7 @@ start() {
 }
 
 stop() {
-    if [ -f "$RUN/nginx.pid" ]; then nginx -p "$RUN" -c "$CONF" -s stop; fi
+    if [ -f "$RUN/nginx.pid" ]; then nginx -p "$RUN" -c "$CONF" -s stop || true; fi
     if [ -f "$RUN/fastcgi.pid" ]; then kill "$(cat "$RUN/fastcgi.pid")" || true; rm "$RUN/fastcgi.pid"; fi
 }
 
