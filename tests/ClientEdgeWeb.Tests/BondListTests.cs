@@ -85,10 +85,10 @@ public class BondListTests
 
     // the page's URLs are relative to its folder, /Admin/IPO/
     [Theory]
-    [InlineData("lnkView", "/Admin/Admin/IPO/frmBondMaster.aspx?Mode=V&BondCode=CUR01")]
-    [InlineData("lnkEdit", "/Admin/Admin/IPO/frmBondMaster.aspx?Mode=E&BondCode=CUR01")]
+    [InlineData("lnkView", "/Admin/IPO/frmBondMaster.aspx?Mode=V&BondCode=CUR01")]
+    [InlineData("lnkEdit", "/Admin/IPO/frmBondMaster.aspx?Mode=E&BondCode=CUR01")]
     [InlineData("lnkApply", "/Admin/IPO/frmBondBidTransactionNew.aspx?BondCode=CUR01&BidMode=1")]
-    [InlineData("btnAdd", "/Admin/Admin/IPO/frmBondMaster.aspx")]
+    [InlineData("btnAdd", "/Admin/IPO/frmBondMaster.aspx")]
     public async Task RowCommandsAndAdd_RedirectWithTheBondCode(string strControl, string strUrl)
     {
         Browser oAdmin = await Browser.Open();
@@ -101,7 +101,7 @@ public class BondListTests
             await oAdmin.PostBack(oAdmin.Target("CUR01", strControl));
         }
         Assert.Equal(302, (int)oAdmin.Response.StatusCode);
-        Assert.EndsWith(strUrl, oAdmin.Response.Headers.Location!.OriginalString);
+        Assert.Equal(strUrl, new Uri(oAdmin.Response.RequestMessage!.RequestUri!, oAdmin.Response.Headers.Location!).PathAndQuery);
     }
 
     [Fact]

@@ -288,7 +288,7 @@ public partial class Admin_IPO_frmBondList : FT.BasePage
     protected void btnAdd_Click(object sender, EventArgs e)
     {
      
-            Response.Redirect("../Admin/IPO/frmBondMaster.aspx");
+            Response.Redirect("frmBondMaster.aspx");
     }
 
 
@@ -568,12 +568,12 @@ public partial class Admin_IPO_frmBondList : FT.BasePage
 
             if (e.CommandName == "View")//view
             {
-                Response.Redirect("../Admin/IPO/frmBondMaster.aspx?Mode=V&BondCode="+BondCode,false);
+                Response.Redirect("frmBondMaster.aspx?Mode=V&BondCode="+BondCode,false);
             }
 
             if (e.CommandName == "Edit")//edit
             {
-                Response.Redirect("../Admin/IPO/frmBondMaster.aspx?Mode=E&BondCode=" + BondCode,false);
+                Response.Redirect("frmBondMaster.aspx?Mode=E&BondCode=" + BondCode,false);
             }
 
             if (e.CommandName == "Apply")//Apply
