@@ -406,52 +406,52 @@ public partial class Admin_IPO_frmBondList : FT.BasePage
                 lnkEdit.CommandArgument = e.Row.RowIndex.ToString();
 
 
-                string sTempStartDate = e.Row.Cells[6].Text.Trim(); 
-                string sTempEndDate = e.Row.Cells[5].Text.Trim();
-
-
-                DateTime StartDate; 
-                if (DateTime.TryParse(sTempStartDate, out StartDate))  
-                {
-                    if (GenericConfigManager.IsAdminUser)
-                        strStTime = "23:59";
-                    else
-                        strStTime = StartDate.ToString("HH:mm");
-                     
-                    strStDate = StartDate.ToString("dd-MM-yyyy");
-                }
-                else
-                {
-                    strStDate = sTempStartDate;
-                }
+                string sTempEndDate = e.Row.Cells[6].Text.Trim(); 
+                string sTempStartDate = e.Row.Cells[5].Text.Trim();
 
 
                 DateTime EndDate; 
                 if (DateTime.TryParse(sTempEndDate, out EndDate))  
                 {
-                   
+                    if (GenericConfigManager.IsAdminUser)
+                        strEndTime = "23:59";
+                    else
+                        strEndTime = EndDate.ToString("HH:mm");
+                     
                     strEndDate = EndDate.ToString("dd-MM-yyyy");
                 }
                 else
                 {
                     strEndDate = sTempEndDate;
                 }
-                strEndTime = EndDate.ToString("HH:mm");
 
-                e.Row.Cells[6].Text = strStDate + " " + StartDate.ToString("HH:mm:ss");
-                e.Row.Cells[5].Text = strEndDate + " " + EndDate.ToString("HH:mm:ss");
+
+                DateTime StartDate; 
+                if (DateTime.TryParse(sTempStartDate, out StartDate))  
+                {
+                   
+                    strStDate = StartDate.ToString("dd-MM-yyyy");
+                }
+                else
+                {
+                    strStDate = sTempStartDate;
+                }
+                strStTime = StartDate.ToString("HH:mm");
+
+                e.Row.Cells[6].Text = strEndDate + " " + EndDate.ToString("HH:mm:ss");
+                e.Row.Cells[5].Text = strStDate + " " + StartDate.ToString("HH:mm:ss");
 
               
                 bool bBondExpired = false;
                 bool bBondForthComing = false;
 
-                if (strStDate != "&nbsp;")
-                {
-                    bBondExpired = IsBondExpired(strStDate, strStTime);
-                }
                 if (strEndDate != "&nbsp;")
                 {
-                    bBondForthComing = IsBondForthComing(strEndDate, strEndTime);
+                    bBondExpired = IsBondExpired(strEndDate, strEndTime);
+                }
+                if (strStDate != "&nbsp;")
+                {
+                    bBondForthComing = IsBondForthComing(strStDate, strStTime);
                 }
                 int iBondSTS = Convert.ToInt32(e.Row.Cells[7].Text.Trim());
 
