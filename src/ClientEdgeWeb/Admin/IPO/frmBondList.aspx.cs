@@ -474,10 +474,10 @@ public partial class Admin_IPO_frmBondList : FT.BasePage
                 }
                 else
                 {
-                    LinkButton lnkApply2 = (LinkButton)e.Row.Cells[iEditIdx].FindControl("lnkApply");
+                    LinkButton lnkApply = (LinkButton)e.Row.Cells[iEditIdx].FindControl("lnkApply");
 
-                    lnkApply2.Text = "";
-                    lnkApply2.Enabled = false;
+                    lnkApply.Text = "";
+                    lnkApply.Enabled = false;
                 }
 
                 this.bIsAllowedView = ACLManager.IsACLAllowed(286);
@@ -493,8 +493,7 @@ public partial class Admin_IPO_frmBondList : FT.BasePage
                         lnkView.Enabled = false;
                     }
 
-                    LinkButton lnkEdit2 = (LinkButton)e.Row.FindControl("lnkEdit");
-                    lnkEdit2.Enabled = false;
+                    lnkEdit.Enabled = false;
                 }
                 else
                 {
@@ -507,8 +506,7 @@ public partial class Admin_IPO_frmBondList : FT.BasePage
                         lnkView.Enabled = false;
                     }
 
-                    LinkButton lnkEdit3 = (LinkButton)e.Row.FindControl("lnkEdit");
-                    lnkEdit3.Enabled = true;
+                    lnkEdit.Enabled = true;
                 }
 
             }
