@@ -302,8 +302,8 @@ public partial class Admin_IPO_frmBondList : FT.BasePage
         try
         {
 
-            grdBond.Columns[0].Visible = false;
-            grdBond.Columns[1].Visible = false;
+            grdBond.Columns[iApplyIdx].Visible = false;
+            grdBond.Columns[iEditIdx].Visible = false;
             grdBond.Columns[4].Visible = false;
             grdBond.Columns[10].Visible = false;
 
@@ -378,7 +378,7 @@ public partial class Admin_IPO_frmBondList : FT.BasePage
                 }
                 else
                 {
-                    e.Row.Cells[1].Style.Add("display", "none"); // Edit Funtionality
+                    e.Row.Cells[iEditIdx].Style.Add("display", "none"); // Edit Funtionality
                     e.Row.Cells[4].Style.Add("display", "none");
                     e.Row.Cells[10].Style.Add("display", "none");
                 }
@@ -465,7 +465,7 @@ public partial class Admin_IPO_frmBondList : FT.BasePage
 
                 if (bBondExpired == false && bBondForthComing == false && iBondSTS != 2 && strStDate != "&nbsp;" && strEndDate != "&nbsp;" && bVerifyClientType != false)
                 {
-                    LinkButton lnkApply = (LinkButton)e.Row.Cells[iEditIdx].FindControl("lnkApply");
+                    LinkButton lnkApply = (LinkButton)e.Row.Cells[iApplyIdx].FindControl("lnkApply");
 
                     lnkApply.CommandName = strApplyCol;
                     lnkApply.CommandArgument = e.Row.RowIndex.ToString();
@@ -474,7 +474,7 @@ public partial class Admin_IPO_frmBondList : FT.BasePage
                 }
                 else
                 {
-                    LinkButton lnkApply = (LinkButton)e.Row.Cells[iEditIdx].FindControl("lnkApply");
+                    LinkButton lnkApply = (LinkButton)e.Row.Cells[iApplyIdx].FindControl("lnkApply");
 
                     lnkApply.Text = "";
                     lnkApply.Enabled = false;
@@ -599,7 +599,7 @@ public partial class Admin_IPO_frmBondList : FT.BasePage
                 LinkButton lnkview = (LinkButton)e.Row.Cells[4].FindControl("lnkView");
                 lnkview.CommandArgument = Convert.ToString(e.Row.RowIndex);
 
-                LinkButton lnkedit = (LinkButton)e.Row.Cells[1].FindControl("lnkEdit");
+                LinkButton lnkedit = (LinkButton)e.Row.Cells[iEditIdx].FindControl("lnkEdit");
                 lnkedit.CommandArgument = Convert.ToString(e.Row.RowIndex);
             }
         }
