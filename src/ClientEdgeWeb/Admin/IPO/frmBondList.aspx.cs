@@ -313,7 +313,7 @@ public partial class Admin_IPO_frmBondList : FT.BasePage
             {
                 string strFromDate = IPOCommonMethods.ConvertToNormalDate(txtFromDate.Text);
                 string strToDate = IPOCommonMethods.ConvertToNormalDate(txtToDate.Text);
-                BindBondData(txtBondName.Value.ToString(), txtBondCode.Value.ToString(), strFromDate, strToDate);
+                BindBondData(txtBondName.Value, txtBondCode.Value, strFromDate, strToDate);
             }
             else if (Convert.ToString(ViewState["Mode"]) == "C")
             {
@@ -530,7 +530,7 @@ public partial class Admin_IPO_frmBondList : FT.BasePage
             {
                 string strFromDate = IPOCommonMethods.ConvertToNormalDate(txtFromDate.Text);
                 string strToDate = IPOCommonMethods.ConvertToNormalDate(txtToDate.Text);
-                BindBondData(txtBondName.Value.ToString(), txtBondCode.Value.ToString(), strFromDate, strToDate);
+                BindBondData(txtBondName.Value, txtBondCode.Value, strFromDate, strToDate);
             }
             else if (Convert.ToString(ViewState["Mode"]) == "C")
             {
@@ -628,8 +628,8 @@ public partial class Admin_IPO_frmBondList : FT.BasePage
             string strToDate = string.Empty;
             string strErrorMsg = string.Empty;
 
-            strFromDate = txtFromDate.Text.ToString();
-            strToDate = txtToDate.Text.ToString();
+            strFromDate = txtFromDate.Text;
+            strToDate = txtToDate.Text;
             if (strFromDate.Length > 0)
             {
                 // If the format is dd/mm/yyyy sets the format as mm/dd/yyyy
